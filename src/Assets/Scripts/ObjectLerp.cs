@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ObjectLerp : MonoBehaviour
+{
+    private Vector3 pos; 
+    bool isTimeUp;
+    private Quaternion rot;
+    private Quaternion cur;
+    // Start is called before the first frame update
+    void Start()
+    {
+        string a = (name);
+        pos = GameObject.Find("Cube" + a).transform.position;
+        StartCoroutine(waitforfalse());
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(!isTimeUp)
+        transform.position = Vector3.Lerp(transform.position, pos, 0.1f); 
+    }
+    IEnumerator waitforfalse()
+    {
+        yield return new WaitForSeconds(2f);
+        isTimeUp = true;
+    }
+
+   
+}

@@ -1,0 +1,78 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShuffleManager : MonoBehaviour
+{
+    public GameObject CenterCubePrefeb;
+    GameObject ObjectClone;
+    int count = 0;
+    Vector3 cubePos;
+    public GameObject ObjectParent;
+    public GameObject CenterCardObject;
+    public GameObject[] cardplaces;
+    public GameObject PotBox;
+    public AudioClip CardPlaced;
+    int PlayerCount = 4;
+    // Start is called before the first frame update
+    void Start()
+    {
+        ObjectParent.name = "Collection";
+        for (int i = 0; i < 52; i++)
+        {
+            StartCoroutine(WaitforSpwn(i * 0.1f));
+        }
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    IEnumerator WaitforSpwn(float i)
+    {
+        
+        yield return new WaitForSeconds(i);
+        
+        count++;
+       
+        gameObject.GetComponent<AudioSource>().PlayOneShot(CardPlaced);
+        ObjectClone = Instantiate(CenterCubePrefeb, CenterCardObject.transform.position, CenterCardObject.transform.rotation) as GameObject;
+        ObjectClone.transform.Rotate(0, 0, 0);
+        ObjectClone.name = "" + count;
+        cubePos = GameObject.Find("Cube" + count).transform.position;
+        cubePos.x = cubePos.x + 0.1f;   
+        GameObject.Find("Cube" + count).transform.position = cubePos;
+        ObjectClone.AddComponent<ObjectLerp>();
+        
+        ObjectClone.transform.parent = ObjectParent.transform;
+       
+        if (count == PlayerCount)
+        {
+            count = 0;
+        }
+        yield return new WaitForSeconds(1f);
+        float GlobleCount = i * 10;
+
+        if (GlobleCount == 51)
+        {
+            CenterCardObject.SetActive(false);
+
+            for(int j=0; j<4; j++)
+            {
+                cardplaces[j].SetActive(true);
+            }
+            PotBox.SetActive(true);
+            for(int j=0; j <52; j++)
+            {
+                ObjectParent.GetComponent<Transform>().GetChild(j).name = "" + j;
+            }
+        }
+        yield return new WaitForSeconds(8.4f);
+        int playerpot = PlayerPrefs.GetInt("PlayerPotCoins") * 4;
+        PotBox.transform.GetChild(1).GetComponent<Text>().text = "" + playerpot.ToString();
+
+    } 
+}
