@@ -14,7 +14,7 @@ public class ShuffleManager : MonoBehaviour
     public GameObject[] cardplaces;
     public GameObject PotBox;
     public AudioClip CardPlaced;
-    int PlayerCount = 4;
+    protected int PlayerCount = 4;
     // Start is called before the first frame update
     void Start()
     {
@@ -60,7 +60,7 @@ public class ShuffleManager : MonoBehaviour
         {
             CenterCardObject.SetActive(false);
 
-            for(int j=0; j<4; j++)
+            for(int j=0; j<PlayerCount; j++)
             {
                 cardplaces[j].SetActive(true);
             }
@@ -71,8 +71,12 @@ public class ShuffleManager : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(8.4f);
-        int playerpot = PlayerPrefs.GetInt("PlayerPotCoins") * 4;
+        int playerpot = PlayerPot();
         PotBox.transform.GetChild(1).GetComponent<Text>().text = "" + playerpot.ToString();
 
     } 
+    protected virtual int PlayerPot()
+    {
+        return PlayerPrefs.GetInt("PlayerPotCoins") * 4;
+    }
 }
