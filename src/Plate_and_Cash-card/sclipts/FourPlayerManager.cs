@@ -105,6 +105,7 @@ public class FourPlayerManager : MonoBehaviour
 		 FinalComapreCard.GetComponent<Image>().sprite = Resources.Load<Sprite> (""+CardNumber);
 		yield return new WaitForSeconds(2.5f);
 			gameObject.GetComponent<AudioSource>().PlayOneShot(CardPlaced);
+		nowCall=true;
 
 	}
 	public bool NowCall
