@@ -67,7 +67,7 @@ public class DailyBounusTimer : MonoBehaviour {
 	void ResetTimer()
 	{ 
 		currentDate = System.DateTime.Now;
-		long temp = System.Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+		long temp = System.Convert.ToInt64(PlayerPrefs.GetString("sysString", "0"));
 		System.DateTime oldDate = System.DateTime.FromBinary(temp);
 		System.TimeSpan difference = currentDate.Subtract(oldDate);		
 		string str = difference.ToString ();
