@@ -28,6 +28,12 @@ public class Jobs
     static int Coins() { return PlayerPrefs.GetInt("PlayerTotalCoins"); }
     static bool Enabled(string text) { return GameObject.Find(text).GetComponent<Text>().enabled; }
 
+    // Whether a shuffled deck, made in the order of its names from first on, keeps some card where it was.
+    static bool KeepsACard(GameObject[] deck, int first)
+    {
+        return Enumerable.Range(0, deck.Length).Any(i => deck[i].name == "" + (i + first));
+    }
+
     // The names of a pile's cards that have been revealed, in order.
     static string[] Revealed(string pile)
     {
@@ -157,6 +163,10 @@ public class Jobs
         Assert.Equal("59:", Text("minLabel"));
         Assert.False(GameObject.Find("SpinButton").GetComponent<Button>().interactable);
 
+        Start("Menu", "BonusReceived=1 time=21600 sysString=" + DateTime.Now.AddHours(-25).ToBinary());
+        Do("wait 0.1");
+        Assert.True(GameObject.Find("SpinButton").GetComponent<Button>().interactable);
+
         Start("Menu", "BonusReceived=1 time=3 sysString=" + DateTime.Now.ToBinary());
         Do("wait 4");
         Assert.True(GameObject.Find("SpinButton").GetComponent<Button>().interactable);
@@ -167,6 +177,7 @@ public class Jobs
     {
         Start("Menu", "PlayerTotalCoins=5000 PlayerName=Raj", SingleLost);
         Do("click MenuManager OnGameStateclick OnePlayer");
+        Assert.True(KeepsACard(GameObject.Find("Single_PlayManager").GetComponent<Single_PlayManager>().cardArray, 0));
         Do("wait 12");
         Assert.Equal("4500", Text("PlayerCoins"));
         Assert.True(Shows("PotIncreaseUI"));
@@ -233,6 +244,7 @@ public class Jobs
     {
         Start("Menu", "PlayerTotalCoins=5000 PlayerName=Raj", FourLost);
         Do("click MenuManager OnPotCoinSelectClick 1000");
+        Assert.True(KeepsACard(GameObject.Find("FourPlayerManager").GetComponent<FourPlayerManager>().cardArray, 0));
         Do("wait 9");
         Assert.True(Shows("PlayerUI"));
         PlayRound("FourPlayerManager");
@@ -277,6 +289,7 @@ public class Jobs
         Assert.Equal(new Vector3(1, 1, 1), GameObject.Find("9").transform.localScale);
         Do("click 9 OnCardClick 9");
         Do("click CardSelctionHandle OnClickPlayGame");
+        Assert.True(KeepsACard(GameObject.Find("Manager").GetComponent<Manager>().CardArray, 1));
         Assert.False(Shows("CardSelectPanel"));
         Assert.Equal("card 9", GameObject.Find("CompitveCard").GetComponent<Image>().sprite.name);
         Assert.Equal("500", Text("TotalPlayerPoint"));

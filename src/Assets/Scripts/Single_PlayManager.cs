@@ -134,7 +134,7 @@ public class Single_PlayManager : MonoBehaviour
     {
         for(int i= a.Length - 1; i>0; i--)
         {
-            int rnd = Random.Range(0, i);
+            int rnd = Random.Range(0, i + 1);
             GameObject temp = a[i];
             a[i] = a[rnd];
             a[rnd] = temp;

@@ -81,7 +81,7 @@ public class DailyBounusTimer : MonoBehaviour {
 		int min1 = int.Parse (min) * 60;
 		int hour1 = int.Parse (hours) * 60 * 60;
 
-		int  time1 = sec1 + min1 + hour1;
+		long  time1 = sec1 + min1 + hour1 + difference.Days * 86400L;
 		 
 		time = PlayerPrefs.GetInt("time") - time1;
 	}

@@ -137,7 +137,7 @@ void Shuffle (GameObject[] a)
 		
 		for (int i = a.Length - 1; i > 0; i--)
 		{
-			int r = Random.Range(0, i);
+			int r = Random.Range(0, i + 1);
 			GameObject tmp = a[i];
 			a[i] = a[r];
 			a[r] = tmp;

@@ -139,7 +139,7 @@ public	GameObject[] CardArray;
 		for (int i = a.Length - 1; i > 0; i--)
 		{
 			
-			int r = Random.Range(0, i);
+			int r = Random.Range(0, i + 1);
 			
 			GameObject tmp = a[i];
 			a[i] = a[r];
