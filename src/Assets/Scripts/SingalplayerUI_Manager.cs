@@ -10,7 +10,7 @@ public class SingalplayerUI_Manager : MonoBehaviour
     public GameObject TextCoinP;
     public GameObject TextCoinAI;
     private string aIcoins;
-    string[] name = new string[] { "Sophia", "Isabella", "Olivia", "Amit", "Raman", "Max", "Shairly", "Anjali", "Prisha", "Riya", "Saanvi", "Advik", "Jack", "William", "Lucas", "Oliver", "Prnav"};
+    string[] names = new string[] { "Sophia", "Isabella", "Olivia", "Amit", "Raman", "Max", "Shairly", "Anjali", "Prisha", "Riya", "Saanvi", "Advik", "Jack", "William", "Lucas", "Oliver", "Prnav"};
     // Start is called before the first frame update
 
     public string AIcoins
@@ -26,7 +26,7 @@ public class SingalplayerUI_Manager : MonoBehaviour
     }
     void Start()
     {
-        Nametext[1].text = ""+name[Random.Range(0,name.Length)];
+        Nametext[1].text = ""+names[Random.Range(0,names.Length)];
         aIcoins = (Random.Range(PlayerPrefs.GetInt("PlayerTotalCoins"), PlayerPrefs.GetInt("PlayerTotalCoins") * 2)).ToString();
         AIplayercoins[1].text = "" + aIcoins;
         PlayerPrefs.SetInt("AITempCoin", int.Parse(aIcoins) - 500);
