@@ -11,8 +11,7 @@ public class ObjectLerp : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        string a = (name);
-        pos = GameObject.Find("Cube" + a).transform.position;
+        pos = GameObject.Find("Cube" + name).transform.position;
         StartCoroutine(waitforfalse());
     }
 

@@ -39,7 +39,7 @@ public class ShuffleManager : MonoBehaviour
         count++;
        
         gameObject.GetComponent<AudioSource>().PlayOneShot(CardPlaced);
-        ObjectClone = Instantiate(CenterCubePrefeb, CenterCardObject.transform.position, CenterCardObject.transform.rotation) as GameObject;
+        ObjectClone = Instantiate(CenterCubePrefeb, CenterCardObject.transform.position, CenterCardObject.transform.rotation);
         ObjectClone.transform.Rotate(0, 0, 0);
         ObjectClone.name = "" + count;
         cubePos = GameObject.Find("Cube" + count).transform.position;
@@ -71,8 +71,7 @@ public class ShuffleManager : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(8.4f);
-        int playerpot = PlayerPot();
-        PotBox.transform.GetChild(1).GetComponent<Text>().text = "" + playerpot.ToString();
+        PotBox.transform.GetChild(1).GetComponent<Text>().text = "" + PlayerPot();
 
     } 
     protected virtual int PlayerPot()

@@ -31,7 +31,7 @@ public class SingalplayerUI_Manager : MonoBehaviour
         AIplayercoins[1].text = "" + aIcoins;
         PlayerPrefs.SetInt("AITempCoin", int.Parse(aIcoins) - 500);
         Nametext[0].text = "" + PlayerPrefs.GetString("PlayerName");
-        AIplayercoins[0].text = ""+ PlayerPrefs.GetInt("PlayerTotalCoins").ToString();
+        AIplayercoins[0].text = ""+ PlayerPrefs.GetInt("PlayerTotalCoins");
         StartCoroutine(waitformoneySubmit());
     }
 

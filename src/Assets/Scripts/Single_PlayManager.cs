@@ -72,7 +72,7 @@ public class Single_PlayManager : MonoBehaviour
         lostcube[click - 1].SetActive(false);
         gameObject.GetComponent<AudioSource>().PlayOneShot(GameOverSound);
         yield return new WaitForSeconds(2f);
-        cs.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        cs.renderMode = RenderMode.ScreenSpaceOverlay;
         if (click==1)
         {
             gameoverparent.SetActive(true);

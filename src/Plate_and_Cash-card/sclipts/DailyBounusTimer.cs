@@ -70,7 +70,6 @@ public class DailyBounusTimer : MonoBehaviour {
 		long temp = System.Convert.ToInt64(PlayerPrefs.GetString("sysString", "0"));
 		System.DateTime oldDate = System.DateTime.FromBinary(temp);
 		System.TimeSpan difference = currentDate.Subtract(oldDate);		
-		string str = difference.ToString ();
 		
 		string oldTime = (System.DateTime.Today + difference).ToString ("HH mm ss");
 		string sec = oldTime.Substring(6, 2);
@@ -104,7 +103,6 @@ public class DailyBounusTimer : MonoBehaviour {
 		PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
 		PlayerPrefs .SetInt ("time", 21600);
 		 time=21600;
-		int countday=PlayerPrefs.GetInt("daysss");
 		 
 		PlayerPrefs.SetInt("click",0);
 		  

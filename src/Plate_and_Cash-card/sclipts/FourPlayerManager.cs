@@ -55,7 +55,7 @@ public class FourPlayerManager : MonoBehaviour
 		ObjectParent.name = "PlayersCardObject";
 		for (int i = 0; i < 52; i++) 
 		{
-			PrefebObjectClone = Instantiate (PrefebObject)as GameObject;
+			PrefebObjectClone = Instantiate (PrefebObject);
 			PrefebObjectClone.GetComponent<Image> ().sprite = Resources.Load<Sprite> (i + "");
 			PrefebObjectClone.name=""+i;
 			PrefebObjectClone.transform.parent = ObjectParent.transform;
@@ -80,7 +80,7 @@ public class FourPlayerManager : MonoBehaviour
 		lostcube[click-1].SetActive(false);
 		gameObject.GetComponent<AudioSource>().PlayOneShot(GameOverSound);
 		yield return new WaitForSeconds(2f);
-		cs.GetComponent<Canvas>().renderMode=RenderMode.ScreenSpaceOverlay;
+		cs.renderMode=RenderMode.ScreenSpaceOverlay;
 		if(click==1)
 			{
 				gameoverparent.SetActive(true);

@@ -49,8 +49,6 @@ public Text PlayerName0;
 			PlayerName1.text=string.Empty+PlayerPrefs.GetString("PlayerName");
 					if (scenecount == 0)
 						{
-							int PercentageAmt=PlayerPrefs.GetInt("PotMoneyTotal");   
-							
 							PlayerCoinsText1.text=" "+PlayerPrefs.GetInt("PlayerTotalCoins");
 							PlayerPrefs.SetInt("PlayerTotalCoins",PlayerPrefs.GetInt("PlayerTotalCoins") );    
 						}
