@@ -12,7 +12,7 @@ public class ObjectLerp : MonoBehaviour
     void Start()
     {
         pos = GameObject.Find("Cube" + name).transform.position;
-        StartCoroutine(waitforfalse());
+        StartCoroutine(waitforTimeUp());
     }
 
     // Update is called once per frame
@@ -21,7 +21,7 @@ public class ObjectLerp : MonoBehaviour
         if(!isTimeUp)
         transform.position = Vector3.Lerp(transform.position, pos, 0.1f); 
     }
-    IEnumerator waitforfalse()
+    IEnumerator waitforTimeUp()
     {
         yield return new WaitForSeconds(2f);
         isTimeUp = true;

@@ -10,7 +10,7 @@ public class ObjectReverseLerp : MonoBehaviour
     void Start()
     {
         pos = GameObject.Find("Cube_" + transform.parent.name).transform.position;
-        StartCoroutine(waitforfalse());
+        StartCoroutine(waitforTimeUp());
     }
 
     // Update is called once per frame
@@ -20,7 +20,7 @@ public class ObjectReverseLerp : MonoBehaviour
             transform.position = Vector3.Lerp(transform.position, pos, 0.1f);
     }
 
-    IEnumerator waitforfalse()
+    IEnumerator waitforTimeUp()
     {
         yield return new WaitForSeconds(2f);
         isTimeUp = true;

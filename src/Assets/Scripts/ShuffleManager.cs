@@ -31,10 +31,10 @@ public class ShuffleManager : MonoBehaviour
     {
         
     }
-    IEnumerator WaitforSpwn(float i)
+    IEnumerator WaitforSpwn(float delay)
     {
         
-        yield return new WaitForSeconds(i);
+        yield return new WaitForSeconds(delay);
         
         count++;
        
@@ -54,7 +54,7 @@ public class ShuffleManager : MonoBehaviour
             count = 0;
         }
         yield return new WaitForSeconds(1f);
-        float GlobleCount = i * 10;
+        float GlobleCount = delay * 10;
 
         if (GlobleCount == 51)
         {

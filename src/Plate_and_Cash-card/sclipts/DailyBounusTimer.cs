@@ -71,18 +71,18 @@ public class DailyBounusTimer : MonoBehaviour {
 		System.DateTime oldDate = System.DateTime.FromBinary(temp);
 		System.TimeSpan difference = currentDate.Subtract(oldDate);		
 		
-		string oldTime = (System.DateTime.Today + difference).ToString ("HH mm ss");
-		string sec = oldTime.Substring(6, 2);
-		string min = oldTime.Substring(3, 2);
-		string hours = oldTime.Substring(0, 2);
+		string elapsedTime = (System.DateTime.Today + difference).ToString ("HH mm ss");
+		string sec = elapsedTime.Substring(6, 2);
+		string min = elapsedTime.Substring(3, 2);
+		string hours = elapsedTime.Substring(0, 2);
 
 		int sec1 = int.Parse (sec);
 		int min1 = int.Parse (min) * 60;
 		int hour1 = int.Parse (hours) * 60 * 60;
 
-		long  time1 = sec1 + min1 + hour1 + difference.Days * 86400L;
+		long  elapsedSeconds = sec1 + min1 + hour1 + difference.Days * 86400L;
 		 
-		time = PlayerPrefs.GetInt("time") - time1;
+		time = PlayerPrefs.GetInt("time") - elapsedSeconds;
 	}
 
 	public void OnSpinCollect()

@@ -27,10 +27,10 @@ public Text PlayerName0;
 			PlayerName0.text=string.Empty+PlayerPrefs.GetString("PlayerName");
 					if (scenecount == 0)
 						{
-							int PercentageAmt=PlayerPrefs.GetInt("PotMoneyTotal");  
+							int PotMoneyTotal=PlayerPrefs.GetInt("PotMoneyTotal");  
 																
-							PlayerCoinsText0.text= " "+( PercentageAmt+PlayerPrefs.GetInt("PlayerTotalCoins"));
-							PlayerPrefs.SetInt("PlayerTotalCoins",PercentageAmt+PlayerPrefs.GetInt("PlayerTotalCoins") );    
+							PlayerCoinsText0.text= " "+( PotMoneyTotal+PlayerPrefs.GetInt("PlayerTotalCoins"));
+							PlayerPrefs.SetInt("PlayerTotalCoins",PotMoneyTotal+PlayerPrefs.GetInt("PlayerTotalCoins") );    
 
 							PlayerPrefs.SetInt("SingalPlayerWin",PlayerPrefs.GetInt("SingalPlayerWin")+1);
 						}

@@ -111,8 +111,8 @@ public	GameObject[] CardArray;
 			CardArray[CallNumber].SetActive(true);
 			CardArray[CallNumber].GetComponent<Animator>().Play("CardWest");
 			CardArray[CallNumber].transform.parent = GameObject.Find ("CardHolderClone").transform;
-			string IndexnO=PlayerPrefs.GetString("CardIndexNo");
-			if(IndexnO==CardArray[CallNumber].name)
+			string CardIndexNo=PlayerPrefs.GetString("CardIndexNo");
+			if(CardIndexNo==CardArray[CallNumber].name)
 			{
 				player .enabled=true;
 				callbtn.SetActive(false);
@@ -124,8 +124,8 @@ public	GameObject[] CardArray;
 			CardArray[CallNumber].SetActive(true);
 			CardArray[CallNumber].GetComponent<Animator>().Play("CardEast");
 			CardArray[CallNumber].transform.parent =GameObject.Find ("CardHolderClone").transform;
-			string IndexnO=PlayerPrefs.GetString("CardIndexNo");
-			if(IndexnO==CardArray[CallNumber].name)
+			string CardIndexNo=PlayerPrefs.GetString("CardIndexNo");
+			if(CardIndexNo==CardArray[CallNumber].name)
 			{
 				apponet .enabled=true;
 				callbtn.SetActive(false);
