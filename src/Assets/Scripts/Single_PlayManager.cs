@@ -42,7 +42,7 @@ public class Single_PlayManager : MonoBehaviour
     {
         
 
-        PlayerPrefs.SetInt("PotMoneyTotal", 1000);
+        PlayerPrefs.SetInt("PotMoneyTotal", plusmoney);
         PlayerPotSelectNo = PlayerPrefs.GetInt("PlayerPotCoins");
         ObjectParent = new GameObject();
 
