@@ -7,8 +7,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of the game played through the example host, with the clicks that a user types.
-public class Jobs
+// Each part of the game played through the example host, with the clicks that a user types.
+public class GameTests
 {
     // Seeds whose deals end a round in a known way.
     const int SingleLost = 0, SingleWon = 1, FourLost = 0, FourWon = 1, PlayerSideWins = 4, PcSideWins = 0;
